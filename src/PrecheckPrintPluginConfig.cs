@@ -67,7 +67,7 @@ namespace Brarovo.Front.Api.PrecheckPrintPlugin
             {
                 PluginContext.Log.InfoFormat("Loading PrecheckPrintPlugin Config from {0}", FilePath);
 
-                using (var fs = new System.IO.FileStream(FilePath, System.IO.FileMode.Open))
+                using (var fs = new System.IO.FileStream(FilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read))
                 {
                     using (var streamReader = new System.IO.StreamReader(fs))
                     {
@@ -100,7 +100,8 @@ namespace Brarovo.Front.Api.PrecheckPrintPlugin
                 WaiterLabel = "Waiter"
             };
 
-            conf.Save();
+            if (!System.IO.File.Exists(FilePath))
+                conf.Save();
 
             return conf;
         }

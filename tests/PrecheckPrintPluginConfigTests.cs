@@ -17,9 +17,9 @@ namespace Brarovo.Front.Api.PrecheckPrintPlugin.Tests
         }
 
         [Theory]
-        [InlineData(null)]
-        [InlineData("not xml")]
-        public void AMissingOrUnreadableFileGivesTheDefaultsAndIsWrittenWithThem(string content)
+        [InlineData(null, "<PrecheckButtonLabel>Precheck</PrecheckButtonLabel>")]
+        [InlineData("not xml", "not xml")]
+        public void AMissingOrUnreadableFileGivesTheDefaultsAndOnlyAMissingOneIsWrittenWithThem(string content, string fileAfter)
         {
             if (content != null)
                 File.WriteAllText(ConfigFile, content);
@@ -27,7 +27,7 @@ namespace Brarovo.Front.Api.PrecheckPrintPlugin.Tests
 
             Assert.Equal("Precheck", PrecheckPrintPluginConfig.Instance.PrecheckButtonLabel);
             Assert.Contains("ERROR Failed to load PrecheckPrintPlugin config", Log.ToString());
-            Assert.Contains("<PrecheckButtonLabel>Precheck</PrecheckButtonLabel>", File.ReadAllText(ConfigFile));
+            Assert.Contains(fileAfter, File.ReadAllText(ConfigFile));
         }
     }
 }
