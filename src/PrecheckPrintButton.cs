@@ -14,11 +14,9 @@ namespace Brarovo.Front.Api.PrecheckPrintPlugin
 
         public PrecheckPrintButton()
         {
-            var localSubscriptions = new CompositeDisposable();
+            subscriptions = new CompositeDisposable();
  
-            localSubscriptions.Add(PluginContext.Operations.AddButtonToOrderEditScreen(PrecheckPrintPluginConfig.Instance.PrecheckButtonLabel, x=> { PrintCurrentOrderToCustomer(x.Item1);}));
-
-            subscriptions = localSubscriptions;
+            subscriptions.Add(PluginContext.Operations.AddButtonToOrderEditScreen(PrecheckPrintPluginConfig.Instance.PrecheckButtonLabel, x=> { PrintCurrentOrderToCustomer(x.Item1);}));
         }
 
         public static void PrintCurrentOrderToCustomer(IOrder order)
